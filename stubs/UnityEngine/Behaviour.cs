@@ -1,0 +1,21 @@
+namespace UnityEngine
+{
+	/// <summary>A component that can be switched on and off (OnEnable / OnDisable).</summary>
+	public class Behaviour : Component {
+		bool isEnabled = true;
+
+		public bool enabled {
+			get { return isEnabled; }
+			set {
+				if(isEnabled == value){
+					return;
+				}
+				isEnabled = value;
+				MonoBehaviour behaviour = this as MonoBehaviour;
+				if(behaviour != null && behaviour.awoken && !destroyed && owner.activeInHierarchy){
+					Messages.Send(behaviour, value ? "OnEnable" : "OnDisable");
+				}
+			}
+		}
+	}
+}

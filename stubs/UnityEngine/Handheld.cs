@@ -1,0 +1,23 @@
+namespace UnityEngine
+{
+	/// <summary>Phone-only features; this host has no movie player.</summary>
+	public static class Handheld {
+		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode){
+			return false;
+		}
+	}
+
+	public enum FullScreenMovieControlMode {
+		Full,
+		Minimal,
+		CancelOnInput,
+		Hidden
+	}
+
+	public enum FullScreenMovieScalingMode {
+		None,
+		AspectFit,
+		AspectFill,
+		Fill
+	}
+}

@@ -1,0 +1,15 @@
+namespace UnityEngine
+{
+	/// <summary>Random numbers: int ranges exclude the max, float ranges include it.</summary>
+	public static class Random {
+		static System.Random source = new System.Random();
+
+		public static int Range(int min, int max){
+			return max <= min ? min : source.Next(min, max);
+		}
+
+		public static float Range(float min, float max){
+			return min + (float)source.NextDouble() * (max - min);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace UnityEngine
+{
+	/// <summary>A sprite asset: a blank named placeholder here.</summary>
+	public sealed class Sprite : Object {
+	}
+}

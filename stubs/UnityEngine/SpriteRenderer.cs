@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+	/// <summary>A renderer showing a sprite.</summary>
+	public sealed class SpriteRenderer : Renderer {
+		public Sprite sprite { get; set; }
+	}
+}

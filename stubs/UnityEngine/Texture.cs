@@ -1,0 +1,6 @@
+namespace UnityEngine
+{
+	/// <summary>A texture asset: a blank named placeholder here.</summary>
+	public class Texture : Object {
+	}
+}
