@@ -23,7 +23,7 @@ public static class SpeedCalcHelper
 
     private static float GetFactor(float[] factorTable, float inputVal)
     {
-        int idx = factorTable.Length - 2;
+        int idx = factorTable.Length;
         for (int i = 0; i < factorTable.Length/2; i++)
         {
             if (factorTable[i*2] > inputVal)
@@ -36,7 +36,7 @@ public static class SpeedCalcHelper
         {
             return factorTable[1];
         }
-        else if (idx == factorTable.Length - 2)
+        else if (idx == factorTable.Length)
         {
             return factorTable[factorTable.Length - 1];
         }

@@ -259,27 +259,27 @@ public class StoreManager : MonoBehaviour
 		switch(_id)
 		{
 		case StoreItemID.VipPack1:
-			PlayerData.RestoreVip(10);
+			PlayerData.AddVip(10);
 			break;
 		case StoreItemID.VipPack2:
-			PlayerData.RestoreVip(150);
-			PlayerData.GetPremium();
+			PlayerData.AddVip(150);
+			PlayerData.SetPremium();
 			break;
 		case StoreItemID.VipPack3:
-			PlayerData.RestoreVip(500);
-			PlayerData.GetPremium();
+			PlayerData.AddVip(500);
+			PlayerData.SetPremium();
 			break;
 		case StoreItemID.GoldPack1:
-			PlayerData.RestoreGold(250000);
-			PlayerData.GetPremium();
+			PlayerData.AddGold(250000);
+			PlayerData.SetPremium();
 			break;
 		case StoreItemID.GoldPack2:
-			PlayerData.RestoreGold(875000);
-			PlayerData.GetPremium();
+			PlayerData.AddGold(875000);
+			PlayerData.SetPremium();
 			break;
 		case StoreItemID.GoldPack3:
-			PlayerData.RestoreGold(1500000);
-			PlayerData.GetPremium();
+			PlayerData.AddGold(1500000);
+			PlayerData.SetPremium();
 			break;
 		}
 		

@@ -1,0 +1,4 @@
+public enum CarStatType
+{
+    HitPoints, Acceleration, MaxSpeed, NitroSpeed, NitroAmount
+}

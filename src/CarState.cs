@@ -1,0 +1,4 @@
+public enum CarState
+{
+    BeingRepaired, Repairable, Ready, Locked, Unlocked
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-race driving controls, shown and hidden together.
+/// </summary>
+public class ControlButtons : MonoBehaviour {
+
+    public void Toggle (bool enable) {
+        gameObject.SetActive(enable);
+    }
+}

@@ -1,0 +1,4 @@
+public enum PopupType
+{
+    Info, Confirm
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// The racers' markers along the race's progress; an eliminated racer's marker is hidden.
+/// </summary>
+public class RaceProgressBar : MonoBehaviour {
+
+    public GameObject[] markers = new GameObject[0];
+
+    public void RemoveRacer (int id) {
+        if (id < markers.Length)
+            markers[id].SetActive(false);
+    }
+}
