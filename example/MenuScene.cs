@@ -46,7 +46,7 @@ public static class MenuScene
 
 		MusicController music = SceneBuilder.Add<MusicController>("Menu/Music");
 		music.source = SceneBuilder.Add<AudioSource>("Menu/Music");
-		music.musicClips = new AudioClip[] { Clip("MenuMusic1"), Clip("MenuMusic2") };
+		music.musicClips = new AudioClip[] { new AudioClip("MenuMusic1", 90), new AudioClip("MenuMusic2", 120) };
 		music.playlist = new int[] { 0, 1 };
 		menu.musicController = music;
 	}
@@ -188,9 +188,4 @@ public static class MenuScene
 		return pane;
 	}
 
-	static AudioClip Clip(string name){
-		AudioClip clip = new AudioClip();
-		clip.name = name;
-		return clip;
-	}
 }

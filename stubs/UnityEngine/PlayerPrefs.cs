@@ -73,23 +73,21 @@ namespace UnityEngine
 		}
 
 		public static void Save(){
-			File.WriteAllText(path, JsonSerializer.Serialize(Store(), options));
+			Values v = Store();
+			File.WriteAllText(path, JsonSerializer.Serialize(v, options));
 		}
 
 		internal static void Reset(){
-			values = new Values();
-			path = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH");
-			if(string.IsNullOrEmpty(path)){
-				path = "PlayerPrefs.json";
-			}
+			values = null;
 		}
 
 		static Values Store(){
 			if(values == null){
-				Reset();
-				if(File.Exists(path)){
-					values = JsonSerializer.Deserialize<Values>(File.ReadAllText(path), options);
+				path = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH");
+				if(string.IsNullOrEmpty(path)){
+					path = "PlayerPrefs.json";
 				}
+				values = File.Exists(path) ? JsonSerializer.Deserialize<Values>(File.ReadAllText(path), options) : new Values();
 			}
 			return values;
 		}
