@@ -41,6 +41,8 @@ public static class Program
 			}
 		}else if(words[0] == "back"){
 			Input.PressKey(KeyCode.Escape);
+			// The key is read in the next frame, so the second of frames starts after it.
+			Engine.Frame(frameTime);
 		}else if(words[0] == "wait" && words.Length > 1){
 			Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 		}else if(!RaceScene.Command(words)){
