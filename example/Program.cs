@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -44,12 +45,24 @@ public static class Program
 			// The key is read in the next frame, so the second of frames starts after it.
 			Engine.Frame(frameTime);
 		}else if(words[0] == "wait" && words.Length > 1){
-			Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+			Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
 		}else if(!RaceScene.Command(words)){
 			return "unknown command: " + line;
 		}
 		Engine.Run(1f);
 		return Screen();
+	}
+
+	/// <summary>Runs frames paced by the wall clock, so timers on DateTime.Now run out as a waiting user sees.</summary>
+	static void Wait(float seconds){
+		DateTime start = DateTime.Now;
+		for(int i = 1; i * frameTime <= seconds + 0.001f; i++){
+			Engine.Frame(frameTime);
+			TimeSpan ahead = start.AddSeconds(i * frameTime) - DateTime.Now;
+			if(ahead > TimeSpan.Zero){
+				Thread.Sleep(ahead);
+			}
+		}
 	}
 
 	static bool Tap(string path){

@@ -18,14 +18,15 @@ public class CarDetailsButtons : MonoBehaviour
 	public MenuButton buy2;
 
 	public void SetForState(CarState state, string carName, bool isInGarage){
-		// A damaged car can still race and be restyled; only a running repair blocks the race.
+		// A damaged car can still race; only a running repair blocks the race. Any car can be
+		// restyled in the garage, but only an owned car keeps the choice.
 		bool owned = state == CarState.Ready || state == CarState.Repairable || state == CarState.BeingRepaired;
 		bool forSale = state == CarState.Unlocked;
 		play.gameObject.SetActive(!isInGarage && owned && state != CarState.BeingRepaired);
 		upgrades.gameObject.SetActive(isInGarage && owned);
-		respray.gameObject.SetActive(isInGarage && owned);
-		resprayDecal.gameObject.SetActive(isInGarage && owned);
-		changeDecal.gameObject.SetActive(isInGarage && owned);
+		respray.gameObject.SetActive(isInGarage);
+		resprayDecal.gameObject.SetActive(isInGarage);
+		changeDecal.gameObject.SetActive(isInGarage);
 		repair.gameObject.SetActive(state == CarState.Repairable);
 		skip.gameObject.SetActive(state == CarState.BeingRepaired);
 		unlock.gameObject.SetActive(state == CarState.Locked);
