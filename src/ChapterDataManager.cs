@@ -61,18 +61,4 @@ public class ChapterDataManager : MonoBehaviour
         }
         return count;
     }
-
-    /// <summary>
-    /// Unlocks every locked mode whose unlockLevel the level reaches.
-    /// </summary>
-    public void UnlockModesByLevel(int level)
-    {
-        foreach (ChapterData chapter in chapters)
-        {
-            foreach (GameModeData mode in chapter.modes)
-            {
-                if (!mode.isUnlocked && mode.unlockLevel <= level) mode.Unlock();
-            }
-        }
-    }
 }

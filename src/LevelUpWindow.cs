@@ -25,6 +25,7 @@ public class LevelUpWindow : MonoBehaviour
 	void PlayerDataChanged(){
 		if(PlayerData.Level > PlayerPrefs.GetInt(shownLevelKey, PlayerData.Level)){
 			PlayerPrefs.SetInt(shownLevelKey, PlayerData.Level);
+			PlayerPrefs.Save();
 			levelDisplay.text = "You reached level " + PlayerData.Level + "!";
 			gameObject.SetActive(true);
 		}
