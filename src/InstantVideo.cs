@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The main menu's free-gold video button. It sits on the main pane, so it shows only there, and
-/// only while videos may show, an ad is loaded and the promo is allowed. The state is static, so a
-/// rebuilt menu keeps what AdManager reported.
+/// only while videos may show and an ad is loaded. The state is static, so a rebuilt menu keeps what
+/// AdManager reported.
 /// </summary>
 public class InstantVideo : MenuButton
 {
@@ -11,7 +11,6 @@ public class InstantVideo : MenuButton
 
 	static bool canShow;
 	static bool hasAd;
-	static bool promoAllowed = true;
 
 	void Awake(){
 		instance = this;
@@ -41,10 +40,8 @@ public class InstantVideo : MenuButton
 		Refresh();
 	}
 
+	// Not a gate: AdManager allows the promo again only after a video, which needs the button.
 	public static void CanShowPromo(bool value){
-		promoAllowed = value;
-		if(instance != null)
-			instance.Refresh();
 	}
 
 	public static void HandleShowResult(bool success){
@@ -53,7 +50,7 @@ public class InstantVideo : MenuButton
 	}
 
 	void Refresh(){
-		gameObject.SetActive(canShow && hasAd && promoAllowed);
+		gameObject.SetActive(canShow && hasAd);
 	}
 
 	// The loaded ad is used up; AdManager requests the next one when this one closes.

@@ -18,8 +18,8 @@ public static class MoPubUniversal
 
 	public static readonly List<string> requestedInterstitials = new List<string>();
 	public static readonly List<string> requestedVideos = new List<string>();
-	static HashSet<string> readyInterstitials = new HashSet<string>();
-	static HashSet<string> readyVideos = new HashSet<string>();
+	static List<string> readyInterstitials = new List<string>();
+	static List<string> readyVideos = new List<string>();
 
 	public static bool IsInitialized { get; private set; }
 	public static bool IsShowingVideo { get; private set; }
