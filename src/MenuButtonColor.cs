@@ -1,4 +1,4 @@
 public enum MenuButtonColor
 {
-    Blue, Green, Orange, Red, Gray
+    Blue
 }

@@ -44,13 +44,6 @@ public static class PlayerData {
         get { return level; }
     }
 
-    /// <summary>
-    /// Total xp of the next level; at the top level, that level's own.
-    /// </summary>
-    public static int NextLevelXp {
-        get { return levelXp[Mathf.Min(level, levelXp.Length - 1)]; }
-    }
-
     public static bool IsPremium() {
         return premium;
     }

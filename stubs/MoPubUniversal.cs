@@ -21,11 +21,9 @@ public static class MoPubUniversal
 	static List<string> readyInterstitials = new List<string>();
 	static List<string> readyVideos = new List<string>();
 
-	public static bool IsInitialized { get; private set; }
 	public static bool IsShowingVideo { get; private set; }
 
 	public static void Init(){
-		IsInitialized = true;
 	}
 
 	public static void RequestInterstitial(string adUnitId){
@@ -72,23 +70,5 @@ public static class MoPubUniversal
 		IsShowingVideo = false;
 		if(VideoAdFinishedEvent != null) VideoAdFinishedEvent(completed ? "true" : "false");
 		if(VideoInterstitialClosedEvent != null) VideoInterstitialClosedEvent();
-	}
-
-	public static void Reset(){
-		InterstitialClosedEvent = null;
-		InterstitialReceiveFailedEvent = null;
-		InterstitialReceivedEvent = null;
-		InterstitialShowFailedEvent = null;
-		VideoInterstitialReceivedEvent = null;
-		VideoInterstitialReceiveFailedEvent = null;
-		VideoInterstitialClosedEvent = null;
-		ForceAdColonyRequestEvent = null;
-		VideoAdFinishedEvent = null;
-		requestedInterstitials.Clear();
-		requestedVideos.Clear();
-		readyInterstitials.Clear();
-		readyVideos.Clear();
-		IsInitialized = false;
-		IsShowingVideo = false;
 	}
 }

@@ -7,19 +7,14 @@ public static class NotificationsAndroid
 {
 	public class Scheduled
 	{
-		public int id;
 		public DateTime fireDate;
 		public long intervalMs;
-		public string ticker;
 		public string title;
 		public string message;
 	}
 
 	public static readonly Dictionary<int, Scheduled> scheduled = new Dictionary<int, Scheduled>();
-	public static bool initialized;
-
 	public static void Init(){
-		initialized = true;
 	}
 
 	public static void ClearAll(bool cancelScheduled){
@@ -28,10 +23,8 @@ public static class NotificationsAndroid
 
 	public static void SetRepeatingNotification(int id, DateTime fireDate, long intervalMs, string ticker, string title, string message){
 		Scheduled notification = new Scheduled();
-		notification.id = id;
 		notification.fireDate = fireDate;
 		notification.intervalMs = intervalMs;
-		notification.ticker = ticker;
 		notification.title = title;
 		notification.message = message;
 		scheduled[id] = notification;

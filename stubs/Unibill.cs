@@ -56,23 +56,12 @@ public static class Unibiller
 			completeNext = false;
 			if(onPurchaseComplete != null) onPurchaseComplete(item);
 		}else{
-			if(onPurchaseFailed != null) onPurchaseFailed(new PurchaseFailedEvent(item, item == null ? "unknown item" : "no store on this host"));
+			if(onPurchaseFailed != null) onPurchaseFailed(new PurchaseFailedEvent());
 		}
 	}
 
 	public static void CompleteNextPurchase(){
 		completeNext = true;
-	}
-
-	public static void Reset(){
-		onBillerReady = null;
-		onPurchaseComplete = null;
-		onPurchaseFailed = null;
-		onPurchaseRefunded = null;
-		onTransactionsRestored = null;
-		items.Clear();
-		errors.Clear();
-		completeNext = false;
 	}
 }
 
@@ -89,9 +78,7 @@ public class PurchasableItem
 
 public enum UnibillState
 {
-	SUCCESS,
-	SUCCESS_WITH_ERRORS,
-	CRITICAL_ERROR
+	SUCCESS
 }
 
 namespace Unibill
@@ -103,12 +90,5 @@ namespace Unibill
 
 	public class PurchaseFailedEvent
 	{
-		public PurchaseFailedEvent(PurchasableItem item, string message){
-			PurchasedItem = item;
-			Message = message;
-		}
-
-		public PurchasableItem PurchasedItem { get; private set; }
-		public string Message { get; private set; }
 	}
 }

@@ -39,7 +39,6 @@ public class iTween : MonoBehaviour
 		tween.to = tween.from;
 		if(args.ContainsKey("x")) tween.to.x = Convert.ToSingle(args["x"]);
 		if(args.ContainsKey("y")) tween.to.y = Convert.ToSingle(args["y"]);
-		if(args.ContainsKey("z")) tween.to.z = Convert.ToSingle(args["z"]);
 	}
 
 	public static void FadeTo(GameObject target, Hashtable args){

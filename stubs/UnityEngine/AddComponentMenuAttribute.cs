@@ -3,9 +3,6 @@ namespace UnityEngine
 	/// <summary>Where the editor lists a script; no effect here.</summary>
 	public sealed class AddComponentMenuAttribute : System.Attribute {
 		public AddComponentMenuAttribute(string menuName){
-			componentMenu = menuName;
 		}
-
-		public string componentMenu { get; private set; }
 	}
 }

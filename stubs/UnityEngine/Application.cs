@@ -5,8 +5,6 @@ namespace UnityEngine
 		static NetworkReachability reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		static ThreadPriority loadingPriority = ThreadPriority.BelowNormal;
 
-		public static string loadedLevelName { get; internal set; }
-
 		public static ThreadPriority backgroundLoadingPriority {
 			get { return loadingPriority; }
 			set { loadingPriority = value; }
@@ -32,7 +30,6 @@ namespace UnityEngine
 		}
 
 		internal static void Reset(){
-			loadedLevelName = null;
 			reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			loadingPriority = ThreadPriority.BelowNormal;
 		}
@@ -40,14 +37,11 @@ namespace UnityEngine
 
 	public enum ThreadPriority {
 		Low = 0,
-		BelowNormal = 1,
-		Normal = 2,
-		High = 4
+		BelowNormal = 1
 	}
 
 	public enum NetworkReachability {
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 }

@@ -2,7 +2,6 @@ namespace UnityEngine
 {
 	/// <summary>A scene load in progress (Application.LoadLevelAsync).</summary>
 	public class AsyncOperation : YieldInstruction {
-		internal string level;
 		internal float elapsed;
 
 		public bool isDone { get; internal set; }

@@ -1,6 +1,6 @@
 namespace UnityEngine
 {
-	/// <summary>A component that can be switched on and off (OnEnable / OnDisable).</summary>
+	/// <summary>A component that can be switched on and off (OnDisable).</summary>
 	public class Behaviour : Component {
 		bool isEnabled = true;
 
@@ -12,8 +12,8 @@ namespace UnityEngine
 				}
 				isEnabled = value;
 				MonoBehaviour behaviour = this as MonoBehaviour;
-				if(behaviour != null && behaviour.awoken && !destroyed && owner.activeInHierarchy){
-					Messages.Send(behaviour, value ? "OnEnable" : "OnDisable");
+				if(!value && behaviour != null && behaviour.awoken && !destroyed && owner.activeInHierarchy){
+					Messages.Send(behaviour, "OnDisable");
 				}
 			}
 		}

@@ -14,9 +14,6 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1f){
-		}
-
 		public static Color black {
 			get { return new Color(0f, 0f, 0f, 1f); }
 		}
@@ -27,10 +24,6 @@ namespace UnityEngine
 
 		public static Color magenta {
 			get { return new Color(1f, 0f, 1f, 1f); }
-		}
-
-		public static Color clear {
-			get { return new Color(0f, 0f, 0f, 0f); }
 		}
 
 		public static bool operator ==(Color x, Color y){

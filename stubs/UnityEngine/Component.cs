@@ -25,14 +25,6 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public Component GetComponent(System.Type type){
-			return owner.GetComponent(type);
-		}
-
-		public T GetComponentInChildren<T>() where T : Component {
-			return owner.GetComponentInChildren<T>();
-		}
-
 		public void SendMessage(string methodName){
 			owner.SendMessage(methodName);
 		}

@@ -45,7 +45,6 @@ namespace UnityEngine
 					DestroyNow(root);
 				}
 			}
-			Application.loadedLevelName = name;
 			deferDepth++;
 			scenes[name]();
 			EndDefer();
@@ -186,18 +185,11 @@ namespace UnityEngine
 		static void Awake(MonoBehaviour behaviour){
 			behaviour.awoken = true;
 			Messages.Send(behaviour, "Awake");
-			if(behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy){
-				Messages.Send(behaviour, "OnEnable");
-			}
 		}
 
 		static void Start(MonoBehaviour behaviour){
 			behaviour.started = true;
-			MethodInfo start = Messages.Find(behaviour.GetType(), "Start", 0);
-			IEnumerator routine = start == null ? null : Messages.Call(behaviour, start, new object[0]) as IEnumerator;
-			if(routine != null){
-				behaviour.StartCoroutine(routine);
-			}
+			Messages.Send(behaviour, "Start");
 		}
 
 		static bool IsRunning(MonoBehaviour behaviour){
@@ -215,12 +207,8 @@ namespace UnityEngine
 					if(behaviour.awoken && behaviour.enabled){
 						Messages.Send(behaviour, "OnDisable");
 					}
-				}else if(!behaviour.awoken){
-					if(deferDepth == 0){
-						Awake(behaviour);
-					}
-				}else if(behaviour.enabled){
-					Messages.Send(behaviour, "OnEnable");
+				}else if(!behaviour.awoken && deferDepth == 0){
+					Awake(behaviour);
 				}
 			}
 		}

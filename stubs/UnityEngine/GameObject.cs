@@ -13,9 +13,6 @@ namespace UnityEngine
 		bool active = true;
 		Transform tf;
 
-		public GameObject() : this("New Game Object"){
-		}
-
 		public GameObject(string name){
 			this.name = name;
 			isAsset = Engine.buildingAsset;
@@ -92,17 +89,6 @@ namespace UnityEngine
 				}
 			}
 			return found.ToArray();
-		}
-
-		public T GetComponentInChildren<T>() where T : Component {
-			if(!activeInHierarchy){
-				return null;
-			}
-			T found = GetComponent<T>();
-			for(int i = 0; found == null && i < tf.childCount; i++){
-				found = tf.GetChild(i).gameObject.GetComponentInChildren<T>();
-			}
-			return found;
 		}
 
 		public void SendMessage(string methodName){

@@ -8,16 +8,10 @@ namespace UnityEngine
 	}
 
 	public enum FullScreenMovieControlMode {
-		Full,
-		Minimal,
-		CancelOnInput,
-		Hidden
+		CancelOnInput
 	}
 
 	public enum FullScreenMovieScalingMode {
-		None,
-		AspectFit,
-		AspectFill,
-		Fill
+		AspectFill
 	}
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static HashSet<KeyCode> down = new HashSet<KeyCode>();
 
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get; private set; }
 
 		public static bool GetKeyDown(KeyCode key){
 			return down.Contains(key);
@@ -29,12 +29,10 @@ namespace UnityEngine
 		internal static void Reset(){
 			pressed.Clear();
 			down.Clear();
-			mousePosition = Vector3.zero;
 		}
 	}
 
 	public enum KeyCode {
-		None = 0,
 		Escape = 27
 	}
 }

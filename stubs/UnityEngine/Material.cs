@@ -6,7 +6,6 @@ namespace UnityEngine
 	public sealed class Material : Object {
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 
-		public Shader shader { get; set; }
 		public Color color { get; set; }
 		public Vector2 mainTextureScale { get; set; }
 
@@ -16,7 +15,6 @@ namespace UnityEngine
 		}
 
 		public Material(Shader shader) : this(){
-			this.shader = shader;
 			if(shader != null){
 				name = shader.name;
 			}
@@ -24,14 +22,13 @@ namespace UnityEngine
 
 		public Material(Material source){
 			name = source.name;
-			shader = source.shader;
 			color = source.color;
 			mainTextureScale = source.mainTextureScale;
 			floats = new Dictionary<string, float>(source.floats);
 		}
 
 		public bool HasProperty(string propertyName){
-			return floats.ContainsKey(propertyName) || propertyName == "_Color" || propertyName == "_MainTex";
+			return floats.ContainsKey(propertyName);
 		}
 
 		public void SetFloat(string propertyName, float value){

@@ -20,10 +20,6 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)Messages.Call(this, method, new object[0]));
 		}
 
-		public void StopAllCoroutines(){
-			Engine.StopCoroutines(this);
-		}
-
 		public void Invoke(string methodName, float time){
 			Engine.AddInvoke(this, methodName, time, -1f);
 		}
@@ -42,10 +38,6 @@ namespace UnityEngine
 
 		public bool IsInvoking(){
 			return Engine.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName){
-			return Engine.IsInvoking(this, methodName);
 		}
 	}
 }

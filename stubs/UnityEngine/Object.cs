@@ -16,10 +16,6 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj){
 			GameObject go = obj as GameObject;
-			Component component = obj as Component;
-			if(component != null){
-				go = component.gameObject;
-			}
 			if(go != null){
 				go.dontDestroyOnLoad = true;
 			}
@@ -27,18 +23,10 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original){
 			GameObject go = original as GameObject;
-			Component component = original as Component;
-			if(component != null){
-				go = component.gameObject;
-			}
 			if(go == null || go.template == null){
 				throw new System.NotSupportedException("Instantiate takes a prefab from Resources.Load");
 			}
-			GameObject clone = Prefab.Instantiate(go);
-			if(component != null){
-				return clone.GetComponent(component.GetType());
-			}
-			return clone;
+			return Prefab.Instantiate(go);
 		}
 
 		static bool IsAlive(Object obj){

@@ -18,10 +18,6 @@ namespace UnityEngine
 			return v.ints.ContainsKey(key) || v.floats.ContainsKey(key) || v.strings.ContainsKey(key);
 		}
 
-		public static int GetInt(string key){
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue){
 			int value;
 			return Store().ints.TryGetValue(key, out value) ? value : defaultValue;
@@ -30,10 +26,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value){
 			DeleteKey(key);
 			values.ints[key] = value;
-		}
-
-		public static float GetFloat(string key){
-			return GetFloat(key, 0f);
 		}
 
 		public static float GetFloat(string key, float defaultValue){
@@ -47,12 +39,8 @@ namespace UnityEngine
 		}
 
 		public static string GetString(string key){
-			return GetString(key, "");
-		}
-
-		public static string GetString(string key, string defaultValue){
 			string value;
-			return Store().strings.TryGetValue(key, out value) ? value : defaultValue;
+			return Store().strings.TryGetValue(key, out value) ? value : "";
 		}
 
 		public static void SetString(string key, string value){
@@ -65,11 +53,6 @@ namespace UnityEngine
 			v.ints.Remove(key);
 			v.floats.Remove(key);
 			v.strings.Remove(key);
-		}
-
-		public static void DeleteAll(){
-			Store();
-			values = new Values();
 		}
 
 		public static void Save(){

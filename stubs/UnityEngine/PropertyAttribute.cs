@@ -8,10 +8,7 @@ namespace UnityEngine
 	/// <summary>An inspector heading above a field.</summary>
 	[System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute {
-		public readonly string header;
-
 		public HeaderAttribute(string header){
-			this.header = header;
 		}
 	}
 }

@@ -7,9 +7,5 @@ namespace UnityEngine
 		public static int Range(int min, int max){
 			return max <= min ? min : source.Next(min, max);
 		}
-
-		public static float Range(float min, float max){
-			return min + (float)source.NextDouble() * (max - min);
-		}
 	}
 }

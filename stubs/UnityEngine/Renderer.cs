@@ -7,10 +7,6 @@ namespace UnityEngine
 
 		public Material sharedMaterial {
 			get { return shared; }
-			set {
-				shared = value;
-				instanced = false;
-			}
 		}
 
 		public Material material {

@@ -3,6 +3,5 @@ namespace UnityEngine
 	/// <summary>Values of Screen.sleepTimeout.</summary>
 	public static class SleepTimeout {
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Time {
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		internal static float unscaledTime { get; private set; }
 
 		static float scale = 1f;
@@ -15,7 +14,6 @@ namespace UnityEngine
 		}
 
 		internal static void Advance(float dt){
-			unscaledDeltaTime = dt;
 			unscaledTime += dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
@@ -24,7 +22,6 @@ namespace UnityEngine
 		internal static void Reset(){
 			time = 0f;
 			deltaTime = 0f;
-			unscaledDeltaTime = 0f;
 			unscaledTime = 0f;
 			scale = 1f;
 		}

@@ -1,10 +1,9 @@
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	/// <summary>Place in the hierarchy; world position is the sum of the local positions.</summary>
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
 		Vector3 localPos;
@@ -71,10 +70,6 @@ namespace UnityEngine
 
 		public void Rotate(float xAngle, float yAngle, float zAngle){
 			localEulerAngles = euler + new Vector3(xAngle, yAngle, zAngle);
-		}
-
-		public IEnumerator GetEnumerator(){
-			return children.ToArray().GetEnumerator();
 		}
 
 		void SetParent(Transform value){

@@ -12,10 +12,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero {
-			get { return new Vector3(0f, 0f, 0f); }
-		}
-
 		public static Vector3 one {
 			get { return new Vector3(1f, 1f, 1f); }
 		}
@@ -30,27 +26,6 @@ namespace UnityEngine
 
 		public static Vector3 operator *(Vector3 a, float d){
 			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a){
-			return a * d;
-		}
-
-		public static bool operator ==(Vector3 a, Vector3 b){
-			Vector3 d = a - b;
-			return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f;
-		}
-
-		public static bool operator !=(Vector3 a, Vector3 b){
-			return !(a == b);
-		}
-
-		public override bool Equals(object other){
-			return other is Vector3 && x.Equals(((Vector3)other).x) && y.Equals(((Vector3)other).y) && z.Equals(((Vector3)other).z);
-		}
-
-		public override int GetHashCode(){
-			return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2;
 		}
 	}
 }
