@@ -46,7 +46,7 @@ public static class MenuScene
 
 		MusicController music = SceneBuilder.Add<MusicController>("Menu/Music");
 		music.source = SceneBuilder.Add<AudioSource>("Menu/Music");
-		music.musicClips = new AudioClip[] { new AudioClip("MenuMusic1", 90), new AudioClip("MenuMusic2", 120) };
+		music.musicClips = new AudioClip[] { new AudioClip("MenuMusic1", 3), new AudioClip("MenuMusic2", 4) };
 		music.playlist = new int[] { 0, 1 };
 		menu.musicController = music;
 	}
@@ -79,8 +79,9 @@ public static class MenuScene
 		AchievementsButton achievements = SceneBuilder.Btn<AchievementsButton>("Menu/PaneMain/Achievements", pane, "AchievementsAction", "Achievements");
 		achievements.mat = new Material(Shader.Find("Sprites/AchievementsGlow"));
 		SceneBuilder.Btn<MenuButton>("Menu/PaneMain/Gallery", pane, "GalleryAction", "Gallery");
-		SceneBuilder.Add<InstantVideo>("Menu/PaneMain/InstantVideo");
+		InstantVideo video = SceneBuilder.Add<InstantVideo>("Menu/PaneMain/InstantVideo");
 		SceneBuilder.Text("Menu/PaneMain/InstantVideo/Label", "Watch a video for free gold");
+		video.promo = SceneBuilder.Text("Menu/PaneMain/InstantVideo/Promo", "FREE").gameObject;
 		return pane;
 	}
 

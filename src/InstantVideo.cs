@@ -8,9 +8,11 @@ using UnityEngine;
 public class InstantVideo : MenuButton
 {
 	public static InstantVideo instance;
+	public GameObject promo;
 
 	static bool canShow;
 	static bool hasAd;
+	static bool promoAllowed = true;
 
 	void Awake(){
 		instance = this;
@@ -40,8 +42,12 @@ public class InstantVideo : MenuButton
 		Refresh();
 	}
 
-	// Not a gate: AdManager allows the promo again only after a video, which needs the button.
+	// The promo label, not the button: AdManager allows it again only after a video, which needs
+	// the button.
 	public static void CanShowPromo(bool value){
+		promoAllowed = value;
+		if(instance != null)
+			instance.Refresh();
 	}
 
 	public static void HandleShowResult(bool success){
@@ -51,6 +57,7 @@ public class InstantVideo : MenuButton
 
 	void Refresh(){
 		gameObject.SetActive(canShow && hasAd);
+		promo.SetActive(promoAllowed);
 	}
 
 	// The loaded ad is used up; AdManager requests the next one when this one closes.

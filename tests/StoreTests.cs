@@ -103,6 +103,7 @@ public class StoreTests
 			"tap Menu/PaneMode/Modes/Mode0", "tap Menu/PaneMap/Maps/Map0", "tap Menu/PaneCarDetails/BottomBar/Play",
 			"wait 3", "tap UI/PauseButton", "tap UI/PauseWindow/Menu");
 		Assert.Contains("[Menu/PaneMain/InstantVideo]", screen);
+		Assert.DoesNotContain("InstantVideo/Promo", screen);
 		Assert.False(MoPubUniversal.IsInterstitialReady(AdManager.gameInterstitialId));
 		Assert.Single(MoPubUniversal.requestedInterstitials);
 	}
