@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>Where the editor lists a script; no effect here.</summary>

@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>The running game: scene loading, quitting and the network state the host sets.</summary>

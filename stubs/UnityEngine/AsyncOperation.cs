@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>A scene load in progress (Application.LoadLevelAsync).</summary>

@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>A sound asset: a named placeholder with a length in seconds.</summary>

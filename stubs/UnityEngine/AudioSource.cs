@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>Plays a clip: silent here, but it keeps its volume, clip and playing time.</summary>

@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;

@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
 	/// <summary>Draws the object with a material; reading material makes an instance copy, as in Unity.</summary>
