@@ -25,15 +25,7 @@ public class AchievementDisplay : MonoBehaviour
 
 	public void Refresh(){
 		titleDisplay.text = achievement.title;
-		Reward reward = achievement.GetReward();
-		string text = "";
-		if(reward.gold > 0)
-			text += ", " + reward.gold + " gold";
-		if(reward.vip > 0)
-			text += ", " + reward.vip + " VIP";
-		if(reward.xp > 0)
-			text += ", " + reward.xp + " XP";
-		rewardDisplay.text = "Reward: " + (text.Length > 0 ? text.Substring(2) : "none");
+		rewardDisplay.text = "Reward: " + ResultsPane.RewardText(achievement.GetReward());
 		if(achievement.rewardClaimed)
 			stateDisplay.text = "Claimed";
 		else if(achievement.completed)

@@ -79,7 +79,7 @@ public class ProgressTests
 		Assert.Equal(2f, glow.GetFloat("_Speed"));
 
 		string screen = Session.Do("tap Menu/PaneMain/Achievements");
-		Assert.Contains("AchievementOwnedCars1/Reward: Reward: 5000 gold, 5 VIP", screen);
+		Assert.Contains("AchievementOwnedCars1/Reward: Reward: +5000 gold +5 VIP", screen);
 		Assert.Contains("AchievementOwnedCars1/State: Completed", screen);
 		Assert.Contains("AchievementEarnedGold2/Title: Collect 3,000,000 gold", screen);
 		screen = Session.Do("tap Menu/PaneAchievements/Claim/Button");
