@@ -144,4 +144,11 @@ public class RaceTests
 		Session.Do("tap UI/RaceFinished/Menu");
 		Assert.Contains("[Menu/PaneMap/Maps/Map0]", Session.Do("tap Menu/PaneResults/Continue"));
 	}
+
+	[Fact]
+	public void SpeedLimitFactorInterpolatesUpToTheLastKey(){
+		Assert.Equal(1.4348f, SpeedCalcHelper.GetSpeedLimitFactor(125), 3);
+		Assert.Equal(1.532258f, SpeedCalcHelper.GetSpeedLimitFactor(130));
+		Assert.Equal(0.22849463f, SpeedCalcHelper.GetSpeedLimitFactor(10));
+	}
 }
