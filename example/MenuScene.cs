@@ -110,7 +110,6 @@ public static class MenuScene
 		pane.roller = SceneBuilder.Add<HorizontalRoller>("Menu/PaneMode/Modes");
 		pane.modeLabels = new TextMesh[4];
 		pane.modeButtons = ListButtons("Menu/PaneMode/Modes/Mode", pane.modeLabels);
-		SceneBuilder.Btn<MenuButton>("Menu/PaneMode/Rewards", pane, "RewardsAction", "Rewards");
 		return pane;
 	}
 

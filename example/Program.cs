@@ -99,6 +99,10 @@ public static class Program
 		if(obj.GetComponent<LoadingBar>() != null){
 			screen.Append(Engine.PathOf(obj)).Append(": ").Append(Mathf.RoundToInt(tf.localScale.x * 100)).Append("%\n");
 		}
+		NitroDisplay nitro = obj.GetComponent<NitroDisplay>();
+		if(nitro != null){
+			screen.Append(Engine.PathOf(obj)).Append(": ").Append(Mathf.RoundToInt(nitro.barMats[0].GetFloat("_Progress") * 100)).Append("%\n");
+		}
 		if(obj.GetComponent<Touchable>() != null){
 			screen.Append('[').Append(Engine.PathOf(obj)).Append("]\n");
 		}

@@ -2,13 +2,18 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The race scene as Unity's scene file holds it, and the commands that stand in for its physics.
+/// The race scene as Unity's scene file holds it, and the commands that stand in for its physics
+/// and the player's finger.
 /// </summary>
 public static class RaceScene
 {
 	const string hudPath = "UI/HUD/";
 
+	// Fingers down on the swipe control.
+	static int fingers;
+
 	public static void Build(){
+		fingers = 0;
 		GameController game = SceneBuilder.Add<GameController>("Race");
 		SceneBuilder.Add<TrackController>("Race").checkpointsPerLap = 3;
 		SceneBuilder.Add<Timer>("Race");
@@ -50,9 +55,8 @@ public static class RaceScene
 		hud.speedDisplay.display = SceneBuilder.Text(hudPath + "Speed", "");
 		hud.speedDisplay.unitsDisplay = SceneBuilder.Text(hudPath + "Speed/Units", "");
 		hud.nitroDisplay = SceneBuilder.Add<NitroDisplay>(hudPath + "Nitro");
-		hud.nitroDisplay.bars = new Transform[0];
-		hud.nitroDisplay.barMats = new Material[0];
-		SceneBuilder.Text(hudPath + "Nitro", "");
+		hud.nitroDisplay.bars = new Transform[] { SceneBuilder.Obj(hudPath + "Nitro/Bar").transform };
+		hud.nitroDisplay.barMats = new Material[] { new Material(Shader.Find("Sprites/NitroBar")) };
 		hud.hitpointDisplay = SceneBuilder.Add<HitpointDisplay>(hudPath + "HP");
 		hud.hitpointDisplay.display = SceneBuilder.Text(hudPath + "HP", "");
 		hud.collectedGoldDisplay = SceneBuilder.Add<CollectedGoldDisplay>(hudPath + "Gold");
@@ -71,10 +75,20 @@ public static class RaceScene
 
 	/// <summary>
 	/// What the physics would report: "checkpoint RACER", "speed V", "damage HP", "wrongway on|off",
-	/// "gold N", "reset on|off", "nitro on|off". False for any other command or outside a race.
+	/// "gold N", "reset on|off"; and a finger on the swipe control: "swipe down|up", "release".
+	/// False for any other command or outside a race.
 	/// </summary>
 	public static bool Command(string[] words){
-		if(words.Length < 2 || !GameController.instance){
+		if(!GameController.instance){
+			return false;
+		}
+		MultiTouchable swipe = GameController.instance.swipeControl;
+		if(words[0] == "release" && fingers > 0){
+			fingers--;
+			swipe.OnTouchUp();
+			return true;
+		}
+		if(words.Length < 2){
 			return false;
 		}
 		bool on = words[1] == "on";
@@ -104,8 +118,16 @@ public static class RaceScene
 		case "reset":
 			PlayerHUD.instance.ToggleResetButton(on, ResetSourceID.Track);
 			return true;
-		case "nitro":
-			GameController.instance.swipeControl.nitro = on;
+		case "swipe":
+			if(words[1] != "down" && words[1] != "up"){
+				return false;
+			}
+			// The screen's y grows upward: a finger down at the middle, then a quarter screen down or up.
+			Vector2 finger = new Vector2(Screen.width / 2, Screen.height / 2);
+			fingers++;
+			swipe.OnTouchDown(finger);
+			finger.y += (words[1] == "up" ? 1 : -1) * Screen.height / 4;
+			swipe.OnTouchDrag(finger);
 			return true;
 		}
 		return false;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The checkpoint countdown of the HUD; nothing drives it yet.
+/// The HUD's place for a checkpoint countdown; it has no behaviour and shows nothing.
 /// </summary>
 public class CheckpointCountdownDisplay : MonoBehaviour {
 }

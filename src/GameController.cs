@@ -57,7 +57,6 @@ public class GameController : MonoBehaviour {
         nitro.TankCount = racer.carParams.nitroParams.tanks;
         if (id == 0) {
             nitro.input = swipeControl;
-            nitro.display = uiControl.gameStatus.nitroDisplay.GetComponent<TextMesh>();
         }
         return car;
     }
@@ -97,7 +96,7 @@ public class GameController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Puts the car back on the track, the right way round.
+    /// Stops the car; for the player, also hides the wrong-way sign and the track's reset button.
     /// </summary>
     public void ResetCar (int id) {
         cars[id].GetComponent<Drivetrain>().SetSpeed(0);

@@ -65,10 +65,6 @@ public class GameModePane : Pane, IIntButtonReceiver
 			MenuControl.instance.GameModePicked(chapter.modes[id]);
 	}
 
-	void RewardsAction(){
-		MenuControl.instance.ShowRewardsForCurrentGameMode();
-	}
-
 	public void LevelupWindowHidden(){
 		Refresh();
 	}

@@ -9,9 +9,9 @@ public class MapRewardsPane : Pane
 	public TextMesh[] mapLines;
 
 	public void Load(GameModeData mode){
-		titleDisplay.text = mode != null ? mode.name + " rewards" : "Pick a game mode first";
+		titleDisplay.text = mode.name + " rewards";
 		for(int i = 0; i < mapLines.Length; i++){
-			bool used = mode != null && i < mode.maps.Length;
+			bool used = i < mode.maps.Length;
 			mapLines[i].gameObject.SetActive(used);
 			if(used)
 				mapLines[i].text = MapText(mode.maps[i]);

@@ -79,11 +79,11 @@ public class MenuTests
 		Assert.Contains("Menu/PaneShop/Items/Item0/Label: VipPack1", screen);
 		screen = Session.Do("tap Menu/PaneShop/TopBar/Back", "tap Menu/PaneMain/Achievements");
 		Assert.Contains("Menu/PaneAchievements/List/", screen);
-		screen = Session.Do("back", single, chapter, race, "back", "tap Menu/PaneMode/Rewards");
+		screen = Session.Do("back", single, chapter, race, "tap Menu/PaneMap/Rewards");
 		Assert.Contains("Menu/PaneRewards/Mode: Race rewards", screen);
 		Assert.Contains("Menu/PaneRewards/Map0: Race Track 1: 1st +1000 gold", screen);
 		screen = Session.Do("back");
-		Assert.Contains("[Menu/PaneMode/Modes/Mode0]", screen);
+		Assert.Contains("[Menu/PaneMap/Maps/Map0]", screen);
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine); renders nothing.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
@@ -8,8 +7,8 @@ using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
-	/// <summary>Builds GameObjects from prefab JSON (see the contract): components by short type name,
-	/// public fields set by their type, component fields as paths or new child objects.</summary>
+	/// <summary>Builds GameObjects from prefab JSON: an object's "name" and "children", its components
+	/// by short type name, public fields set by their type, component fields as paths or new child objects.</summary>
 	internal sealed class Prefab {
 		static Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
 		static readonly JsonSerializerOptions plainOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
@@ -54,12 +53,9 @@ namespace UnityEngine
 				root = go;
 			}
 			go.transform.parent = parent;
-			if(json.TryGetProperty("active", out property) && !property.GetBoolean()){
-				go.SetActive(false);
-			}
 			Component main = mainType == null ? null : go.AddComponent(mainType);
 			foreach(JsonProperty entry in json.EnumerateObject()){
-				if(entry.Name == "name" || entry.Name == "active" || entry.Name == "children"){
+				if(entry.Name == "name" || entry.Name == "children"){
 					continue;
 				}
 				MemberInfo member = main == null ? null : Member(mainType, entry.Name, false);
@@ -99,8 +95,8 @@ namespace UnityEngine
 			if(json.ValueKind == JsonValueKind.Null){
 				return type.IsValueType ? Activator.CreateInstance(type) : null;
 			}
-			if(type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Color)){
-				return Numbers(json, type);
+			if(type == typeof(Color)){
+				return Numbers(json);
 			}
 			if(type.IsArray){
 				Type elementType = type.GetElementType();
@@ -112,21 +108,13 @@ namespace UnityEngine
 				}
 				return array;
 			}
-			if(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)){
-				IList list = (IList)Activator.CreateInstance(type);
-				Type elementType = type.GetGenericArguments()[0];
-				foreach(JsonElement element in json.EnumerateArray()){
-					list.Add(Convert(element, elementType, host, fieldName + list.Count));
-				}
-				return list;
-			}
 			if(type == typeof(GameObject) || type == typeof(Transform) || typeof(Component).IsAssignableFrom(type)){
 				return Reference(json, type, host, fieldName);
 			}
 			if(typeof(Object).IsAssignableFrom(type)){
 				return Asset(json, type);
 			}
-			if(json.ValueKind == JsonValueKind.Object && !typeof(IDictionary).IsAssignableFrom(type)){
+			if(json.ValueKind == JsonValueKind.Object){
 				object value = Activator.CreateInstance(type);
 				foreach(JsonProperty field in json.EnumerateObject()){
 					MemberInfo member = Member(type, field.Name, false);
@@ -164,9 +152,6 @@ namespace UnityEngine
 		}
 
 		object Asset(JsonElement json, Type type){
-			if(json.ValueKind == JsonValueKind.String && type == typeof(Shader)){
-				return Shader.Find(json.GetString());
-			}
 			Object asset = (Object)Activator.CreateInstance(type, true);
 			if(json.ValueKind == JsonValueKind.String){
 				asset.name = json.GetString();
@@ -182,18 +167,12 @@ namespace UnityEngine
 			return asset;
 		}
 
-		static object Numbers(JsonElement json, Type type){
+		static object Numbers(JsonElement json){
 			float[] n = new float[4];
 			n[3] = 1f;
 			int i = 0;
 			foreach(JsonElement element in json.EnumerateArray()){
 				n[i++] = element.GetSingle();
-			}
-			if(type == typeof(Vector2)){
-				return new Vector2(n[0], n[1]);
-			}
-			if(type == typeof(Vector3)){
-				return new Vector3(n[0], n[1], n[2]);
 			}
 			return new Color(n[0], n[1], n[2], n[3]);
 		}

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine); renders nothing.
 namespace UnityEngine
 {
-	/// <summary>Random numbers: int ranges exclude the max, float ranges include it.</summary>
+	/// <summary>Random numbers: int ranges exclude the max.</summary>
 	public static class Random {
 		static System.Random source = new System.Random();
 
