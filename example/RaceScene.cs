@@ -15,7 +15,9 @@ public static class RaceScene
 	public static void Build(){
 		fingers = 0;
 		GameController game = SceneBuilder.Add<GameController>("Race");
-		SceneBuilder.Add<TrackController>("Race").checkpointsPerLap = 3;
+		TrackController track = SceneBuilder.Add<TrackController>("Race");
+		track.checkpointsPerLap = 3;
+		track.eliminationTime = 10;
 		SceneBuilder.Add<Timer>("Race");
 
 		UIControl ui = SceneBuilder.Add<UIControl>("UI");
@@ -65,8 +67,15 @@ public static class RaceScene
 		hud.wrongWayDisplay.display = SceneBuilder.Text(hudPath + "WrongWay", "WRONG WAY");
 		hud.wrongWayDisplay.gameObject.SetActive(false);
 		hud.eliminationCountdownDisplay = SceneBuilder.Add<EliminationCountdownDisplay>(hudPath + "EliminationCountdown");
+		hud.eliminationCountdownDisplay.display = SceneBuilder.Text(hudPath + "EliminationCountdown", "");
 		hud.checkpointCountdownDisplay = SceneBuilder.Add<CheckpointCountdownDisplay>(hudPath + "CheckpointCountdown");
 		hud.raceProgressBar = SceneBuilder.Add<RaceProgressBar>(hudPath + "Progress");
+		// A marker per racer of the race the menu set up (the player alone in a race started without it).
+		int racers = RaceData.current == null ? 1 : RaceData.current.opponents.Count + 1;
+		hud.raceProgressBar.markers = new GameObject[racers];
+		for(int i = 0; i < racers; i++){
+			hud.raceProgressBar.markers[i] = SceneBuilder.Text(hudPath + "Progress/Racer" + i, i == 0 ? "You" : "AI " + i).gameObject;
+		}
 		hud.minimap = SceneBuilder.Obj(hudPath + "Minimap");
 		hud.resetButton = SceneBuilder.Btn<Button>(hudPath + "Reset", hud, "ResetAction", "Reset car").gameObject;
 		hud.resetButton.SetActive(false);

@@ -74,6 +74,7 @@ public class GameController : MonoBehaviour {
     public void CountdownFinished () {
         canPause = true;
         Timer.instance.Run();
+        TrackController.instance.StartEliminations();
     }
 
     public void Pause () {

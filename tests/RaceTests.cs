@@ -9,6 +9,12 @@ public class RaceTests
 			"tap Menu/PaneMode/Modes/Mode" + mode, "tap Menu/PaneMap/Maps/Map" + map, "tap Menu/PaneCarDetails/BottomBar/Play");
 	}
 
+	/// <summary>Game time without the wall clock's pace.</summary>
+	static string Run(float seconds){
+		Engine.Run(seconds);
+		return Program.Screen();
+	}
+
 	static string Pass(int racer, int times){
 		string screen = null;
 		for(int i = 0; i < times; i++)
@@ -142,6 +148,44 @@ public class RaceTests
 		Assert.Equal(1, PlayerPrefs.GetInt("NoDamageRaces", 0));
 		Session.Do("tap UI/RaceFinished/Menu");
 		Assert.Contains("[Menu/PaneMap/Maps/Map0]", Session.Do("tap Menu/PaneResults/Continue"));
+	}
+
+	[Fact]
+	public void EliminationTakesTheLastOutUntilThePlayerIsLeft(){
+		Session.StartInMenu();
+		PlayerData.AddReward(new Reward { xp = 1000 });
+		Assert.Contains("UI/HUD/EliminationCountdown: Elimination in 10", Race(3, 0));
+		Session.Do("checkpoint 0");
+		string screen = Run(16);
+		Assert.Contains("UI/HUD/EliminationCountdown: Elimination in 6", screen);
+		Assert.Contains("UI/HUD/Progress/Racer2: AI 2", screen);
+		Assert.DoesNotContain("Racer3", screen);
+		Session.Do("back");
+		Engine.Run(10);
+		Assert.Contains("Racer2", Session.Do("back"));
+		screen = Run(10);
+		Assert.DoesNotContain("Racer2", screen);
+		Assert.Contains("UI/HUD/Progress/Racer1: AI 1", screen);
+		Assert.Contains("UI/RaceFinished/Position: 1st", Run(10));
+		Assert.Contains("Menu/PaneResults/Position: 1st place", Session.Do("tap UI/RaceFinished/Menu"));
+	}
+
+	[Fact]
+	public void EliminatedRacersCheckpointsDontCountAndThePlayerOutEndsTheRace(){
+		Session.StartInMenu();
+		PlayerData.AddReward(new Reward { xp = 1000 });
+		Race(3, 1);
+		Session.Do("checkpoint 1", "checkpoint 1", "checkpoint 0");
+		Engine.Run(12);
+		Pass(3, 3);
+		TrackController track = TrackController.instance;
+		Assert.Equal(0, track.GetPassedCheckpoints(3));
+		Assert.Equal(3, track.GetRacerPosition(3));
+		Assert.Equal(2, track.GetRacerPosition(2));
+		Engine.Run(9);
+		Assert.Equal(2, track.GetRacerPosition(2));
+		Assert.Contains("UI/RaceFinished/Position: 2nd", Run(10));
+		Assert.Equal(1, RaceData.current.position);
 	}
 
 	[Fact]
