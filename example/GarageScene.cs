@@ -8,10 +8,7 @@ public static class GarageScene
 	public static CarDetailsPane Build(string path){
 		CarDetailsPane pane = SceneBuilder.Add<CarDetailsPane>(path);
 
-		MenuDefaultTopBar topBar = SceneBuilder.Add<MenuDefaultTopBar>(path + "/TopBar");
-		topBar.label = SceneBuilder.Text(path + "/TopBar/Title", "Cars");
-		SceneBuilder.Btn<MenuButton>(path + "/TopBar/Back", topBar, "BackAction", "Back");
-		SceneBuilder.Btn<MenuButton>(path + "/TopBar/Options", topBar, "OptionsAction", "Options");
+		MenuScene.TopBar(pane, "Cars");
 
 		pane.carPick = SceneBuilder.Obj(path + "/CarPick");
 		pane.carNameDisplay = SceneBuilder.Text(path + "/CarPick/Name", "");

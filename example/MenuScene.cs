@@ -62,10 +62,10 @@ public static class MenuScene
 		return pane;
 	}
 
-	static void TopBar(Pane pane, string title){
+	public static void TopBar(Pane pane, string title){
 		string path = "Menu/" + pane.name + "/TopBar";
 		MenuDefaultTopBar topBar = SceneBuilder.Add<MenuDefaultTopBar>(path);
-		topBar.label = SceneBuilder.Text(path + "/Title", title);
+		SceneBuilder.Text(path + "/Title", title);
 		SceneBuilder.Btn<MenuButton>(path + "/Back", topBar, "BackAction", "Back");
 		SceneBuilder.Btn<MenuButton>(path + "/Options", topBar, "OptionsAction", "Options");
 	}
@@ -96,7 +96,7 @@ public static class MenuScene
 
 		string path = "Menu/PaneChapter/Scroll/Chapter0";
 		ChapterDisplay display = SceneBuilder.Add<ChapterDisplay>(path);
-		display.button = SceneBuilder.Btn<ColoredMenuButtonWithLabel>(path + "/Button", null, null, null);
+		display.button = SceneBuilder.Add<ColoredMenuButtonWithLabel>(path + "/Button");
 		display.button.underlay = SceneBuilder.Add<SpriteRenderer>(path + "/Button/Underlay");
 		display.button.labelDisplay = SceneBuilder.Text(path + "/Button/Label", "");
 		display.progressDisplay = SceneBuilder.Text(path + "/Progress", "");

@@ -68,7 +68,6 @@ public static class RaceScene
 		hud.wrongWayDisplay.gameObject.SetActive(false);
 		hud.eliminationCountdownDisplay = SceneBuilder.Add<EliminationCountdownDisplay>(hudPath + "EliminationCountdown");
 		hud.eliminationCountdownDisplay.display = SceneBuilder.Text(hudPath + "EliminationCountdown", "");
-		hud.checkpointCountdownDisplay = SceneBuilder.Add<CheckpointCountdownDisplay>(hudPath + "CheckpointCountdown");
 		hud.raceProgressBar = SceneBuilder.Add<RaceProgressBar>(hudPath + "Progress");
 		// A marker per racer of the race the menu set up (the player alone in a race started without it).
 		int racers = RaceData.current == null ? 1 : RaceData.current.opponents.Count + 1;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// On release, calls methodToCall on control by name, so private handlers are reached too.
+/// On release, sends methodToCall to control's GameObject by name, so private handlers are reached too.
 /// </summary>
 public class Button : Touchable
 {

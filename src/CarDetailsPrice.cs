@@ -27,11 +27,6 @@ public class CarDetailsPrice : MonoBehaviour
 	void Show(string label, Price price){
 		gameObject.SetActive(true);
 		labelDisplay.text = label;
-		if(price.gold > 0 && price.vip > 0)
-			priceDisplay.text = price.gold + " gold + " + price.vip + " VIP";
-		else if(price.vip > 0)
-			priceDisplay.text = price.vip + " VIP";
-		else
-			priceDisplay.text = price.gold + " gold";
+		priceDisplay.text = PopupManager.PriceText(price);
 	}
 }

@@ -19,8 +19,7 @@ public class CarDetailsUpgradeWindow : MonoBehaviour
 		carData = data;
 		gameObject.SetActive(true);
 		Refresh();
-		if(IsInvoking())
-			CancelInvoke();
+		CancelInvoke();
 		// Once a second, so the time left counts down and a finished timer is applied.
 		this.InvokeRepeating(Refresh, 1F, 1F);
 	}

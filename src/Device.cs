@@ -6,7 +6,8 @@ using UnityEngine;
 public static class Device {
 
     /// <summary>
-    /// Half the visible UI width in world units (1.7777778 at 16:9).
+    /// Half the visible UI width in world units: the screen's aspect, for a UI camera whose
+    /// half-height is 1 (1.7777778 at 16:9).
     /// </summary>
     public static float UIRange {
         get {

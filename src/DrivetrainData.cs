@@ -34,23 +34,12 @@ public class DrivetrainData : IAppendable
 
     public DrivetrainParams GetCurrentParams()
     {
-        DrivetrainParams result = new DrivetrainParams();
-        result.accelTime = accelTime.CurrentFloatValue;
-        result.maxSpeed = maxSpeed.CurrentFloatValue;
-        return result;
+        return new DrivetrainParams();
     }
 
-    /// <summary>
-    /// Half the upgrades go to acceleration, the rest (and any overflow) to top speed.
-    /// </summary>
     public DrivetrainParams GetRandomParams(int upgradeCount)
     {
-        int accelLevel = Mathf.Clamp(upgradeCount / 2, 0, accelTime.LevelCount - 1);
-        int speedLevel = Mathf.Clamp(upgradeCount - accelLevel, 0, maxSpeed.LevelCount - 1);
-        DrivetrainParams result = new DrivetrainParams();
-        result.accelTime = accelTime.GetFloatValueForLevel(accelLevel);
-        result.maxSpeed = maxSpeed.GetFloatValueForLevel(speedLevel);
-        return result;
+        return new DrivetrainParams();
     }
 
     public int GetUpgradeCount()

@@ -1,8 +1,6 @@
 /// <summary>
-/// Drivetrain values handed to a race car.
+/// Drivetrain values handed to a race car; nothing in these scripts reads one.
 /// </summary>
 public struct DrivetrainParams
 {
-    public float accelTime;
-    public float maxSpeed;
 }

@@ -108,7 +108,8 @@ public class GameController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called by the track when the player passes the last checkpoint. position is zero-based.
+    /// Called by the track when the player passes the last checkpoint or is eliminated. position is
+    /// zero-based.
     /// </summary>
     public void PlayerFinished (int position) {
         RaceData race = RaceData.current;

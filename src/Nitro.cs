@@ -10,8 +10,12 @@ public class Nitro : MonoBehaviour {
     public SwipeControl input;
 
     private float fill = 1f;
+    private int tankCount;
 
-    public int TankCount { get; set; }
+    public int TankCount {
+        get { return tankCount; }
+        set { tankCount = value; }
+    }
 
     public float FillPercent {
         get { return fill; }

@@ -35,7 +35,6 @@ public class NitroData : IAppendable
     public NitroParams GetCurrentParams()
     {
         NitroParams result = new NitroParams();
-        result.maxSpeed = maxSpeed.CurrentFloatValue;
         result.tanks = tanks.CurrentValue;
         return result;
     }
@@ -48,7 +47,6 @@ public class NitroData : IAppendable
         int speedLevel = Mathf.Clamp(upgradeCount / 2, 0, maxSpeed.LevelCount - 1);
         int tankLevel = Mathf.Clamp(upgradeCount - speedLevel, 0, tanks.LevelCount - 1);
         NitroParams result = new NitroParams();
-        result.maxSpeed = maxSpeed.GetFloatValueForLevel(speedLevel);
         result.tanks = tanks.GetValueForLevel(tankLevel);
         return result;
     }

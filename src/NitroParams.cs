@@ -3,6 +3,5 @@
 /// </summary>
 public struct NitroParams
 {
-    public float maxSpeed;
     public int tanks;
 }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -40,15 +39,6 @@ public class OptionsPane : Pane
 		return quarters / 4F;
 	}
 
-	static int NextValue(Type enumType, int current){
-		Array values = Enum.GetValues(enumType);
-		for(int i = 0; i < values.Length; i++){
-			if((int)values.GetValue(i) == current)
-				return (int)values.GetValue((i + 1) % values.Length);
-		}
-		return (int)values.GetValue(0);
-	}
-
 	// A volume step unmutes first, so it steps from the stored level rather than from 0.
 	void MusicAction(){
 		if(Options.Mute)
@@ -78,12 +68,18 @@ public class OptionsPane : Pane
 	}
 
 	void CameraAction(){
-		Options.CameraMode = (CameraFollowMode)NextValue(typeof(CameraFollowMode), (int)Options.CameraMode);
+		if(Options.CameraMode == CameraFollowMode.Normal)
+			Options.CameraMode = CameraFollowMode.Far;
+		else
+			Options.CameraMode = CameraFollowMode.Normal;
 		Refresh();
 	}
 
 	void UnitsAction(){
-		Options.SpeedUnits = (SpeedDisplayUnits)NextValue(typeof(SpeedDisplayUnits), (int)Options.SpeedUnits);
+		if(Options.SpeedUnits == SpeedDisplayUnits.KPH)
+			Options.SpeedUnits = SpeedDisplayUnits.MPH;
+		else
+			Options.SpeedUnits = SpeedDisplayUnits.KPH;
 		Refresh();
 	}
 }

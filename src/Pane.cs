@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One screen of the menu. Init hides it; Show activates it and reports to MenuControl after 0.5 s;
-/// Hide reports at once and deactivates it after 0.5 s.
+/// Hide reports that it will hide at once, then deactivates it and reports again after 0.5 s.
 /// </summary>
 public class Pane : MonoBehaviour
 {

@@ -36,10 +36,6 @@ public static class PlayerData {
         get { return vip; }
     }
 
-    public static int Xp {
-        get { return xp; }
-    }
-
     public static int Level {
         get { return level; }
     }

@@ -19,20 +19,18 @@ public class PopupManager : MonoBehaviour
 	Action onConfirm;
 	Action onCancel;
 
-	public static PopupManager CreatePopup(PopupType type, Action onConfirm, Action onCancel, string title, string message){
+	public static void CreatePopup(PopupType type, Action onConfirm, Action onCancel, string title, string message){
 		PopupManager popup = Spawn(onConfirm, onCancel, title, message);
 		popup.priceDisplay.gameObject.SetActive(false);
 		popup.confirmLabel.text = "OK";
 		popup.cancelButton.gameObject.SetActive(onCancel != null);
-		return popup;
 	}
 
 	// Only asks; the confirm action spends the price itself.
-	public static PopupManager CreateSpendConfirmPopup(Price price, Action onConfirm, Action onCancel, string title, string message, string confirmLabel){
+	public static void CreateSpendConfirmPopup(Price price, Action onConfirm, Action onCancel, string title, string message, string confirmLabel){
 		PopupManager popup = Spawn(onConfirm, onCancel, title, message);
 		popup.priceDisplay.text = PriceText(price);
 		popup.confirmLabel.text = confirmLabel;
-		return popup;
 	}
 
 	static PopupManager Spawn(Action onConfirm, Action onCancel, string title, string message){

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The racers' markers along the race's progress; an eliminated racer's marker is hidden.
+/// A marker per racer; an eliminated racer's marker is hidden.
 /// </summary>
 public class RaceProgressBar : MonoBehaviour {
 

@@ -22,8 +22,7 @@ public class TrackController : MonoBehaviour {
     private bool[] eliminated;
     private int eliminations;
     private bool eliminating;
-
-    public float EliminationTimeLeft { get; private set; }
+    private float eliminationTimeLeft;
 
     void Awake () {
         instance = this;
@@ -36,7 +35,7 @@ public class TrackController : MonoBehaviour {
         passed = new int[racers];
         reachedAt = new int[racers];
         eliminated = new bool[racers];
-        EliminationTimeLeft = eliminationTime;
+        eliminationTimeLeft = eliminationTime;
     }
 
     /// <summary>
@@ -53,8 +52,8 @@ public class TrackController : MonoBehaviour {
         if (!eliminating)
             return;
 
-        EliminationTimeLeft -= Time.deltaTime;
-        if (EliminationTimeLeft <= 0)
+        eliminationTimeLeft -= Time.deltaTime;
+        if (eliminationTimeLeft <= 0)
             EliminateLast();
     }
 
@@ -70,7 +69,7 @@ public class TrackController : MonoBehaviour {
         eliminated[last] = true;
         eliminations++;
         PlayerHUD.instance.RacerEliminated(last);
-        EliminationTimeLeft = eliminationTime;
+        eliminationTimeLeft = eliminationTime;
 
         if (last == 0 || eliminations == racerCount - 1) {
             eliminating = false;
@@ -93,6 +92,10 @@ public class TrackController : MonoBehaviour {
             eliminating = false;
             GameController.instance.PlayerFinished(GetRacerPosition(0));
         }
+    }
+
+    public float EliminationTimeLeft {
+        get { return eliminationTimeLeft; }
     }
 
     public int GetPassedCheckpoints (int id) {

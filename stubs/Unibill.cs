@@ -19,16 +19,14 @@ public static class Unibiller
 		"$1.49", "$1.79", "$2.29", "$2.49", "$2.79", "$0.79", "$1.29", "$1.69" };
 
 	static List<PurchasableItem> items = new List<PurchasableItem>();
-	static List<UnibillError> errors = new List<UnibillError>();
 	static bool completeNext;
 
 	public static UnibillError[] Errors {
-		get { return errors.ToArray(); }
+		get { return new UnibillError[0]; }
 	}
 
 	public static void Initialise(){
 		items.Clear();
-		errors.Clear();
 		for(int i = 0; i < ids.Length; i++){
 			items.Add(new PurchasableItem(ids[i], prices[i]));
 		}
@@ -49,9 +47,6 @@ public static class Unibiller
 	}
 
 	public static void initiatePurchase(PurchasableItem item, string developerPayload){
-		if(items.Count == 0){
-			errors.Add(UnibillError.UNIBILLER_NOT_INITIALISED);
-		}
 		if(item != null && completeNext){
 			completeNext = false;
 			if(onPurchaseComplete != null) onPurchaseComplete(item);
@@ -85,7 +80,6 @@ namespace Unibill
 {
 	public enum UnibillError
 	{
-		UNIBILLER_NOT_INITIALISED
 	}
 
 	public class PurchaseFailedEvent

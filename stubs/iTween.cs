@@ -44,14 +44,14 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args){
 		iTween tween = Create(target, Kind.Fade, args);
 		tween.alphaTarget = args.ContainsKey("amount") ? Convert.ToSingle(args["amount"]) : 0f;
-		foreach(GameObject obj in Hierarchy(target)){
+		foreach(GameObject obj in Engine.Subtree(target, false)){
 			if(obj.GetComponent<Renderer>() != null){
 				Material material = obj.GetComponent<Renderer>().material;
 				tween.materials.Add(material);
 				tween.startAlphas.Add(material.color.a);
 			}
 		}
-		foreach(GameObject obj in Hierarchy(target)){
+		foreach(GameObject obj in Engine.Subtree(target, false)){
 			if(obj.GetComponent<TextMesh>() != null){
 				tween.texts.Add(obj.GetComponent<TextMesh>());
 				tween.startAlphas.Add(obj.GetComponent<TextMesh>().color.a);
@@ -88,15 +88,6 @@ public class iTween : MonoBehaviour
 		if(args.ContainsKey("oncompletetarget")) tween.completeTarget = (GameObject)args["oncompletetarget"];
 		if(args.ContainsKey("oncomplete")) tween.completeMethod = (string)args["oncomplete"];
 		return tween;
-	}
-
-	static List<GameObject> Hierarchy(GameObject obj){
-		List<GameObject> found = new List<GameObject>();
-		found.Add(obj);
-		for(int i = 0; i < obj.transform.childCount; i++){
-			found.AddRange(Hierarchy(obj.transform.GetChild(i).gameObject));
-		}
-		return found;
 	}
 
 	void Update(){

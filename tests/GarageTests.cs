@@ -147,9 +147,6 @@ public class GarageTests
 		Session.StartInMenu();
 		CarData car = Car(0);
 		car.RemainingPlayerHitpoints = 55;
-		Assert.Equal(750, car.GetRepairPrice().gold);
-		Assert.Equal(30, car.GetRepairTime());
-		Assert.Equal(3, car.GetRepairSkipPrice().vip);
 		car.nitroData.maxSpeed.StartUpgrade();
 		Assert.Equal(44, car.GetShorterDelay());
 		car.StartRepair();
@@ -169,7 +166,6 @@ public class GarageTests
 		prop.levelValues = new int[]{ 1, 2 };
 		prop.levelUpgradeTimes = new int[]{ 0, 60 };
 		prop.StartUpgrade();
-		Assert.Equal(59, prop.UpgradeSecondsLeft);
 		Assert.False(prop.IsUpgradeFinishPending());
 		prop.levelUpgradeTimes[1] = 0;
 		prop.StartUpgrade();

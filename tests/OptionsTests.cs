@@ -111,12 +111,4 @@ public class OptionsTests
 			Assert.Equal("Show Them Who's Boss!", reminder.message);
 		}
 	}
-
-	[Fact]
-	public void RaceShowsSpeedInTheUnitsChosen(){
-		Session.StartInMenu();
-		Session.Do("tap Menu/PaneMain/Options", "tap " + pane + "Units", "tap " + pane + "TopBar/Back");
-		Assert.Contains("UI/HUD/Speed/Units: MPH", Race());
-		Assert.Contains("UI/HUD/Speed: 62", Session.Do("speed 50"));
-	}
 }

@@ -41,7 +41,7 @@ public class ProgressTests
 		screen = Session.Restart();
 		Assert.Contains(bar + "Level: Level 3", screen);
 		Assert.DoesNotContain("LevelUpWindow", screen);
-		Assert.Equal(500, PlayerData.Xp);
+		Assert.Equal(500, PlayerPrefs.GetInt("Xp", 0));
 	}
 
 	[Fact]

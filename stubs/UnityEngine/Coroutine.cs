@@ -1,15 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine); renders nothing.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	/// <summary>A running coroutine: a stack of iterators (a yielded IEnumerator runs nested) and what it waits for.</summary>
+	/// <summary>A running coroutine and what it waits for: a frame, the end of a frame, seconds or another coroutine.</summary>
 	public sealed class Coroutine : YieldInstruction {
 		internal readonly MonoBehaviour owner;
 		internal bool done;
 		internal bool atEndOfFrame;
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		IEnumerator routine;
 		object waitingFor;
 		int resumeFrame;
 		float resumeTime;
@@ -17,7 +16,7 @@ namespace UnityEngine
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine){
 			this.owner = owner;
-			stack.Push(routine);
+			this.routine = routine;
 		}
 
 		internal bool IsReady(){
@@ -26,10 +25,6 @@ namespace UnityEngine
 			}
 			if(waitingFor is WaitForSeconds){
 				return Time.time + Engine.TimerTolerance >= resumeTime;
-			}
-			AsyncOperation operation = waitingFor as AsyncOperation;
-			if(operation != null){
-				return operation.isDone;
 			}
 			Coroutine other = waitingFor as Coroutine;
 			if(other != null){
@@ -40,27 +35,14 @@ namespace UnityEngine
 
 		internal void Step(){
 			atEndOfFrame = false;
-			while(!done){
-				IEnumerator top = stack.Peek();
-				bool more = top.MoveNext();
-				if(done){
-					return;
-				}
-				if(!more){
-					stack.Pop();
-					if(stack.Count == 0){
-						Finish();
-					}
-					continue;
-				}
-				object yielded = top.Current;
-				IEnumerator nested = yielded as IEnumerator;
-				if(nested != null){
-					stack.Push(nested);
-					continue;
-				}
-				Wait(yielded);
+			bool more = routine.MoveNext();
+			if(done){
 				return;
+			}
+			if(more){
+				Wait(routine.Current);
+			}else{
+				Finish();
 			}
 		}
 
@@ -80,12 +62,10 @@ namespace UnityEngine
 
 		internal void Stop(){
 			done = true;
-			stack.Clear();
 		}
 
 		void Finish(){
-			done = true;
-			stack.Clear();
+			Stop();
 			if(waiter != null && !waiter.done && waiter.waitingFor == this){
 				Coroutine resumed = waiter;
 				waiter = null;

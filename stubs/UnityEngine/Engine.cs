@@ -46,7 +46,7 @@ namespace UnityEngine
 					DestroyNow(root);
 				}
 			}
-			deferDepth++;
+			BeginDefer();
 			scenes[name]();
 			EndDefer();
 		}
@@ -112,14 +112,6 @@ namespace UnityEngine
 			return parent == null ? obj.name : PathOf(parent.gameObject) + "/" + obj.name;
 		}
 
-		public static void ApplicationPause(bool paused){
-			foreach(MonoBehaviour behaviour in behaviours.ToArray()){
-				if(behaviour.awoken && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy){
-					Messages.Send(behaviour, "OnApplicationPause", paused);
-				}
-			}
-		}
-
 		public static void Reset(){
 			foreach(GameObject root in roots){
 				foreach(GameObject obj in Subtree(root, false)){
@@ -150,9 +142,6 @@ namespace UnityEngine
 		}
 
 		internal static void RequestLoad(string name, AsyncOperation operation){
-			if(!scenes.ContainsKey(name)){
-				throw new ArgumentException("No scene registered as " + name);
-			}
 			pendingLevel = name;
 			pendingOperation = operation;
 		}
@@ -214,7 +203,7 @@ namespace UnityEngine
 			}
 		}
 
-		static List<GameObject> Subtree(GameObject obj, bool activeOnly){
+		internal static List<GameObject> Subtree(GameObject obj, bool activeOnly){
 			List<GameObject> found = new List<GameObject>();
 			found.Add(obj);
 			for(int i = 0; i < found.Count; i++){
@@ -370,12 +359,12 @@ namespace UnityEngine
 				}
 				invocation.cancelled = invocation.repeatRate < 0f;
 				invocation.time = invocation.repeatRate > 0f ? invocation.time + invocation.repeatRate : Time.time;
-				MethodInfo method = Messages.Find(invocation.owner.GetType(), invocation.methodName, 0);
+				MethodInfo method = Messages.Find(invocation.owner.GetType(), invocation.methodName);
 				if(method == null){
 					Console.Error.WriteLine("Trying to Invoke method: " + invocation.owner.GetType().Name + "." + invocation.methodName + " couldn't be called.");
 					invocation.cancelled = true;
 				}else{
-					Messages.Call(invocation.owner, method, new object[0]);
+					Messages.Call(invocation.owner, method);
 				}
 			}
 			invocations.RemoveAll(IsCancelled);

@@ -14,11 +14,11 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine(string methodName){
-			MethodInfo method = Messages.Find(GetType(), methodName, 0);
+			MethodInfo method = Messages.Find(GetType(), methodName);
 			if(method == null){
 				throw new System.MissingMethodException(GetType().Name, methodName);
 			}
-			return StartCoroutine((IEnumerator)Messages.Call(this, method, new object[0]));
+			return StartCoroutine((IEnumerator)Messages.Call(this, method));
 		}
 
 		public void Invoke(string methodName, float time){
