@@ -46,6 +46,11 @@ public static class Program
 			Engine.Frame(frameTime);
 		}else if(words[0] == "wait" && words.Length > 1){
 			Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+		}else if(words[0] == "suspend" && words.Length > 1){
+			// The app in the background: the clock runs on with no frames.
+			Engine.ApplicationPause(true);
+			Thread.Sleep(TimeSpan.FromSeconds(double.Parse(words[1], CultureInfo.InvariantCulture)));
+			Engine.ApplicationPause(false);
 		}else if(!RaceScene.Command(words)){
 			return "unknown command: " + line;
 		}

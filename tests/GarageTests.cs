@@ -87,6 +87,18 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void RepairEndsWhileTheAppIsAway(){
+		Session.StartInMenu();
+		RaceFlow(Bar + "Play", "wait 3", "damage 10", "checkpoint 0", "checkpoint 0", "checkpoint 0");
+		string s = Session.Do("tap UI/RaceFinished/Menu", "tap Menu/PaneResults/Continue", "tap Menu/PaneMap/Maps/Map1", Bar + "Repair", Ok);
+		Assert.Contains("Lock/Time/Display: 0:0", s);
+		Assert.Contains("BottomBar/Skip]", s);
+		s = Session.Do("suspend 6");
+		Assert.Contains("HitPoints/Value: 110/110", s);
+		Assert.Contains("BottomBar/Play]", s);
+	}
+
+	[Fact]
 	public void RestyleKeptIfOwned(){
 		Session.StartInMenu();
 		string s = Garage(Bar + "Respray", Bar + "ResprayDecal", Bar + "ChangeDecal");

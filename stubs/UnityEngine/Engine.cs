@@ -112,6 +112,15 @@ namespace UnityEngine
 			return parent == null ? obj.name : PathOf(parent.gameObject) + "/" + obj.name;
 		}
 
+		/// <summary>The app goes to the background (true) or comes back (false).</summary>
+		public static void ApplicationPause(bool paused){
+			foreach(MonoBehaviour behaviour in behaviours.ToArray()){
+				if(behaviour.awoken && IsRunning(behaviour)){
+					Messages.Send(behaviour, "OnApplicationPause", paused);
+				}
+			}
+		}
+
 		public static void Reset(){
 			foreach(GameObject root in roots){
 				foreach(GameObject obj in Subtree(root, false)){
