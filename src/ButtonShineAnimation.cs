@@ -16,8 +16,11 @@ public class ButtonShineAnimation : MonoBehaviour
 		{
 			return;
 		}
-		matBefore = display.sharedMaterial;
-		mat = new Material(ProjectMaterials.spriteShine);
+		if (mat == null)
+		{
+			matBefore = display.sharedMaterial;
+			mat = new Material(ProjectMaterials.spriteShine);
+		}
 		display.material = mat;
 		mat.SetFloat("_Progress", 1.4f);
 		currentTime = 0f;
@@ -48,5 +51,7 @@ public class ButtonShineAnimation : MonoBehaviour
 	{
 		enabled = false;
 		display.material = matBefore;
+		Destroy(mat);
+		mat = null;
 	}
 }

@@ -374,13 +374,14 @@ public class CarData : MonoBehaviour
     /// <summary>
     /// Draws without repeats from the shared pool, skipping the player's current color. Taken slots
     /// are marked magenta and the pool refills once every slot is taken. A real magenta entry in
-    /// colors is therefore never drawn.
+    /// colors is therefore never drawn. A refilled pool with nothing else gives the player's color.
     /// </summary>
     private Color GetRandomColor()
     {
         if(Array.TrueForAll(_tempColors, c => (c == Color.magenta) || (c == MenuControl.instance.chosenCar.CurrentPlayerColor)))
         {
             _tempColors = (Color[])colors.Clone();
+            if(Array.TrueForAll(_tempColors, c => (c == Color.magenta) || (c == MenuControl.instance.chosenCar.CurrentPlayerColor))) return MenuControl.instance.chosenCar.CurrentPlayerColor;
         }
         Color tempColor;
         int index = UnityEngine.Random.Range(0, _tempColors.Length);
@@ -402,6 +403,7 @@ public class CarData : MonoBehaviour
         if(Array.TrueForAll(_tempDecals, tex => (tex == null) || tex == MenuControl.instance.chosenCar.CurrentPlayerDecal))
         {
             _tempDecals = (Texture[])decals.Clone();
+            if(Array.TrueForAll(_tempDecals, tex => (tex == null) || tex == MenuControl.instance.chosenCar.CurrentPlayerDecal)) return MenuControl.instance.chosenCar.CurrentPlayerDecal;
         }
         
         Texture tempTexture;
@@ -424,6 +426,7 @@ public class CarData : MonoBehaviour
         if(Array.TrueForAll(_tempDecalsColors, c => (c == Color.magenta) || (c == MenuControl.instance.chosenCar.CurrentPlayerDecalColor)))
         {
             _tempDecalsColors = (Color[])decalsColors.Clone();
+            if(Array.TrueForAll(_tempDecalsColors, c => (c == Color.magenta) || (c == MenuControl.instance.chosenCar.CurrentPlayerDecalColor))) return MenuControl.instance.chosenCar.CurrentPlayerDecalColor;
         }
         Color tempColor;
         int index = UnityEngine.Random.Range(0, _tempDecalsColors.Length);
@@ -467,9 +470,9 @@ public class CarData : MonoBehaviour
                 currentHitPointsForPlayer = Mathf.Clamp(int.Parse(data[5]), 0, hitPoints.MaxValue);
                 dtData.Load(data[6], version);
                 nitroData.Load(data[7], version);
-                playerColorIndex = Mathf.Clamp(int.Parse(data[8]), 0, colors.Length);
-                playerdecalsColorsIndex = Mathf.Clamp(int.Parse(data[9]), 0, decalsColors.Length);
-                playerdecalsIndex = Mathf.Clamp(int.Parse(data[10]), 0, decals.Length);
+                playerColorIndex = Mathf.Clamp(int.Parse(data[8]), 0, colors.Length - 1);
+                playerdecalsColorsIndex = Mathf.Clamp(int.Parse(data[9]), 0, decalsColors.Length - 1);
+                playerdecalsIndex = Mathf.Clamp(int.Parse(data[10]), 0, decals.Length - 1);
                 if(data.Length > 11)
                 {
                     isNew = data[11] == "1";
@@ -532,7 +535,7 @@ public class CarData : MonoBehaviour
     private void CheckUpgrades()
     {
         bool hasFinishedSomething = hitPoints.IsUpgradeFinishPending() 
-                                 || dtData.CheckUpgrades() || nitroData.CheckUpgrades();
+                                 | dtData.CheckUpgrades() | nitroData.CheckUpgrades();
         if(hitPoints.IsUpgradeFinishPending()) 
         {
             hitPoints.FinishUpgrade();

@@ -159,7 +159,7 @@ public class CarDataManager : MonoBehaviour
             datas[i].Load();
         }
 		
-        chosenCarIndex = Mathf.Clamp(PlayerPrefs.GetInt(prefsKey, 0), 0, Count);
+        chosenCarIndex = Mathf.Clamp(PlayerPrefs.GetInt(prefsKey, 0), 0, Count - 1);
         // Falls back to the first car when the saved choice is not owned.
         if(chosenCarIndex >= 0 && !datas[chosenCarIndex].IsOwned) chosenCarIndex = 0;
     }

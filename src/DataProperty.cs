@@ -43,11 +43,11 @@ public class DataProperty : IAppendable
 	
     public int NextValue
     {
-        get { return levelValues[Mathf.Clamp(currLevel + 1, 0, levelValues.Length)]; }
+        get { return levelValues[Mathf.Clamp(currLevel + 1, 0, levelValues.Length - 1)]; }
     }
     public float NextFloatValue
     {
-        get { return RoundToCentesimal(levelValues[Mathf.Clamp(currLevel + 1, 0, levelValues.Length)]/Factor); }
+        get { return RoundToCentesimal(levelValues[Mathf.Clamp(currLevel + 1, 0, levelValues.Length - 1)]/Factor); }
     }
 	
     public int MaxValue
@@ -61,7 +61,7 @@ public class DataProperty : IAppendable
 	
     public int NextCost
     {
-        get { return levelCosts[Mathf.Clamp(currLevel + 1, 0, levelCosts.Length)]; }
+        get { return levelCosts[Mathf.Clamp(currLevel + 1, 0, levelCosts.Length - 1)]; }
     }
 	
     /// <summary>
@@ -74,7 +74,7 @@ public class DataProperty : IAppendable
 	
     public int NextDelay
     {
-        get { return levelUpgradeTimes[Mathf.Clamp(currLevel + 1, 0, levelUpgradeTimes.Length)]; }
+        get { return levelUpgradeTimes[Mathf.Clamp(currLevel + 1, 0, levelUpgradeTimes.Length - 1)]; }
     }
 	
     /// <summary>

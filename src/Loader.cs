@@ -134,6 +134,7 @@ public class Loader : MonoBehaviour, IEscapeBackable
 	private void Autodestroy()
 	{
 	    EventExtensions.EventExtensions.Fire(LoaderHidden);
+		PrivacyPolicy.onClosed -= HandleonClosed;
 		if(InstantVideo.instance != null)
 		{
 		    InstantVideo.instance.SetCanShow(true);

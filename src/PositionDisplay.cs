@@ -47,7 +47,7 @@ public class PositionDisplay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (currentTime < time) {
-			transform.localScale = baseScale * easeInSine (fromScale.x, baseScale.x, currentTime / time);
+			transform.localScale = baseScale * easeInSine (fromScale.x / baseScale.x, 1f, currentTime / time);
 			currentTime += Time.deltaTime;
 		} else {
 			transform.localScale = baseScale;

@@ -16,7 +16,7 @@ public class SwipeControl : MultiTouchable {
 	private float coordFactor;
 	// Use this for initialization
 	void Awake () {
-		coordFactor = 1/Screen.height;
+		coordFactor = 1f/Screen.height;
 	}
 
 	void Start () {
@@ -33,11 +33,11 @@ public class SwipeControl : MultiTouchable {
 	public override void OnTouchDrag(Vector2 position) {
 		// Once brake or nitro is set, it stays set until every finger has lifted.
 		if (!brake && !nitro) {
-			float drag = (position.y - initCoord)/coordFactor;
+			float drag = (position.y - initCoord)*coordFactor;
 
 			if (drag > treshold)
 				brake = true;
-			else if (drag < treshold)
+			else if (drag < -treshold)
 				nitro = true;
 		}
 	}

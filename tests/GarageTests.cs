@@ -170,6 +170,22 @@ public class GarageTests
 		Assert.True(Car(0).nitroData.maxSpeed.IsUpgrading());
 		Car(0).Save();
 		Assert.Equal(saved, PlayerPrefs.GetString("Car1"));
+
+		// Saved choices past the ends of the lists load as the last entries.
+		string[] fields = saved.Split(';');
+		fields[8] = fields[9] = fields[10] = "99";
+		PlayerPrefs.SetString("Car1", string.Join(";", fields));
+		PlayerPrefs.SetInt("SavedLastCar", 99);
+		PlayerPrefs.Save();
+		Session.Restart();
+		car = Car(0);
+		Assert.Equal(car.colors[car.colors.Length - 1], car.GetCurrentParams().color);
+
+		// A rival of a car with only the player's color takes that color.
+		car.colors = new Color[]{ car.CurrentPlayerColor };
+		car.playerColorIndex = 0;
+		CarData._tempColors = new Color[0];
+		Assert.Equal(car.colors[0], car.GetRandomParams().color);
 	}
 
 	[Fact]
@@ -184,5 +200,8 @@ public class GarageTests
 		Assert.True(prop.IsUpgradeFinishPending());
 		prop.FinishUpgrade();
 		Assert.Equal(2, prop.CurrentValue);
+		// At the top level, the next level reads as the top one.
+		prop.StartUpgrade();
+		Assert.Equal(2, prop.NextValue);
 	}
 }

@@ -50,6 +50,12 @@ public class RaceTests
 		Assert.Contains("UI/HUD/Gold: Gold 25", screen);
 		Assert.Contains("UI/HUD/Nitro: 77%", screen);
 		screen = Session.Do("release", "wrongway on", "reset on");
+		// A drag shorter than the threshold sets neither brake nor nitro.
+		SwipeControl swipe = GameController.instance.swipeControl;
+		swipe.OnTouchDown(new Vector2(0, 100));
+		swipe.OnTouchDrag(new Vector2(0, 100 + Screen.height / 20));
+		Assert.False(swipe.brake || swipe.nitro);
+		swipe.OnTouchUp();
 		Assert.Contains("UI/HUD/Nitro: 67%", screen);
 		Assert.Contains("UI/HUD/WrongWay: WRONG WAY", screen);
 		Assert.Contains("[UI/HUD/Reset]", screen);
