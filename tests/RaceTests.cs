@@ -50,15 +50,15 @@ public class RaceTests
 		Assert.Contains("UI/HUD/Gold: Gold 25", screen);
 		Assert.Contains("UI/HUD/Nitro: 77%", screen);
 		screen = Session.Do("release", "wrongway on", "reset on");
+		Assert.Contains("UI/HUD/Nitro: 67%", screen);
+		Assert.Contains("UI/HUD/WrongWay: WRONG WAY", screen);
+		Assert.Contains("[UI/HUD/Reset]", screen);
 		// A drag shorter than the threshold sets neither brake nor nitro.
 		SwipeControl swipe = GameController.instance.swipeControl;
 		swipe.OnTouchDown(new Vector2(0, 100));
 		swipe.OnTouchDrag(new Vector2(0, 100 + Screen.height / 20));
 		Assert.False(swipe.brake || swipe.nitro);
 		swipe.OnTouchUp();
-		Assert.Contains("UI/HUD/Nitro: 67%", screen);
-		Assert.Contains("UI/HUD/WrongWay: WRONG WAY", screen);
-		Assert.Contains("[UI/HUD/Reset]", screen);
 		TextMesh wrongWay = GameObject.Find("UI/HUD/WrongWay").GetComponent<TextMesh>();
 		Session.Do("wait 0.5");
 		float alpha = wrongWay.color.a;
