@@ -162,13 +162,13 @@ public static class Options {
             // Clamped to 0..1 so an out-of-range stored value cannot exceed full volume.
             musicVolume = Mathf.Clamp01(PlayerPrefs.GetFloat(musicVolumePrefsKey, defaultMusicVolume));
             soundVolume = Mathf.Clamp01(PlayerPrefs.GetFloat(soundVolumePrefsKey, defaultSoundVolume));
-            steeringMethod = (SteeringMethod)PlayerPrefs.GetInt(steeringMethodPrefsKey, (int)SteeringMethod.Tilt);
+            steeringMethod = (SteeringMethod)PlayerPrefs.GetInt(steeringMethodPrefsKey, (int)defaultSteeringMethod);
 
             if (steeringMethod == SteeringMethod.Tilt && !Device.CanTilt())
                 steeringMethod = SteeringMethod.Buttons;
 
-            cameraMode = (CameraFollowMode)PlayerPrefs.GetInt(cameraModePrefsKey, (int)CameraFollowMode.Normal);
-            speedUnits = (SpeedDisplayUnits)PlayerPrefs.GetInt(speedUnitsPrefsKey, (int)SpeedDisplayUnits.KPH);
+            cameraMode = (CameraFollowMode)PlayerPrefs.GetInt(cameraModePrefsKey, (int)defaultCameraMode);
+            speedUnits = (SpeedDisplayUnits)PlayerPrefs.GetInt(speedUnitsPrefsKey, (int)defaultSpeedUnits);
         } catch(Exception) {
             Reset();
 
