@@ -44,14 +44,14 @@ public class AchievementsPane : Pane
 		// overruns.
 		achievDisplays = new AchievementDisplay[achievManager.Count];
 
-		int temp = 0;
+		int index = 0;
 
 		foreach(Achievement achiev in achievManager.achievements){
 			AchievementDisplay achievDisplay = AchievementDisplay.Create(achiev);
-			achievDisplays[temp] = achievDisplay;
+			achievDisplays[index] = achievDisplay;
 			
 			scrollList.AddElement(achievDisplay.transform, achievDisplay.GetHeight());
-			temp ++;
+			index ++;
 		}
 
 		scrollList.RefreshEnd();
