@@ -287,8 +287,8 @@ public class CarDetailsPane : Pane
 		carPick.transform.SetLocalPositionY(1.5F);
 		bottomBar.transform.SetLocalPositionY(-1.0F);
 		leftPane.transform.SetLocalPositionX(initialLeftPanePosition - 1.5F);
-		iTween.MoveTo(carPick, iTween.Hash("y", 0.6813115D, "time", 0.5F, "easetype", iTween.EaseType.easeOutBack));
-		iTween.MoveTo(bottomBar, iTween.Hash("y", -0.63D, "time", 0.5F, "easetype", iTween.EaseType.easeOutBack));
+		iTween.MoveTo(carPick, iTween.Hash("y", 0.6813115F, "time", 0.5F, "easetype", iTween.EaseType.easeOutBack));
+		iTween.MoveTo(bottomBar, iTween.Hash("y", -0.63F, "time", 0.5F, "easetype", iTween.EaseType.easeOutBack));
 		iTween.MoveTo(leftPane, iTween.Hash("x", initialLeftPanePosition, "time", 0.5F, "easetype", iTween.EaseType.easeOutBack));
 	}
 
